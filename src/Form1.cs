@@ -24,7 +24,8 @@ namespace OFBM2
         /// emptied by XML only after a successful save.
         /// </summary>
         private static List<String> folderList = new List<String>();
-        public static String pathToXml = @"C:\ProgramData\OFBM\ofbm_data.xml";
+        private static String dataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "OFBM");
+        public static String pathToXml = Path.Combine(dataFolder, "ofbm_data.xml");
         public static List<String> data;
         private String time;
         private String date;
@@ -36,7 +37,7 @@ namespace OFBM2
         /// </summary>
         private int saveDelay = 120;
         private bool canSave = true;
-        private String fullExePath = @"C:\ProgramData\OFBM\OFBM2.exe";
+        private String fullExePath = Path.Combine(dataFolder, "OFBM2.exe");
         private string softName = "OFBM2";
         /// <summary>
         /// Ticks between auto-saves; at one tick per second, 3600 is about an hour.
@@ -62,9 +63,9 @@ namespace OFBM2
             this.MinimizeBox = false;
             
 
-            if (!Directory.Exists(@"C:\ProgramData\OFBM\"))
+            if (!Directory.Exists(dataFolder))
             {
-                Directory.CreateDirectory(@"C:\ProgramData\OFBM\");
+                Directory.CreateDirectory(dataFolder);
             }
             
             if (!File.Exists(pathToXml))
@@ -100,16 +101,16 @@ namespace OFBM2
         /// </summary>
         public void cloneSelf()
         {
-            if (!Directory.Exists(@"C:\ProgramData\OFBM\"))
+            if (!Directory.Exists(dataFolder))
             {
-                Directory.CreateDirectory(@"C:\ProgramData\OFBM\");
+                Directory.CreateDirectory(dataFolder);
             }
             if (!File.Exists(fullExePath))
             {
                 
                 string sFileName = "OFBM2.exe";
                 File.Copy(Path.Combine(Environment.CurrentDirectory, sFileName),
-                          Path.Combine(@"C:\ProgramData\OFBM\", sFileName));
+                          Path.Combine(dataFolder, sFileName));
             }
             
              
@@ -283,9 +284,9 @@ namespace OFBM2
         {
             try
             {
-                // Stored values are explorer LocationURL strings; the shell resolves them when
-                // started as a process.
-                System.Diagnostics.Process.Start(path ?? "");
+                // Stored values are explorer LocationURL strings; explorer.exe opens them as
+                // folder windows.
+                System.Diagnostics.Process.Start("explorer.exe", path ?? "");
                 
             }
             catch (Exception)
@@ -466,7 +467,7 @@ namespace OFBM2
 
         private void btn_update_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("http://studio.example/ofbm.html");
+            System.Diagnostics.Process.Start("explorer.exe", "http://studio.example/ofbm.html");
         }
 
         private void Form1_Load(object sender, EventArgs e)
@@ -630,7 +631,7 @@ namespace OFBM2
 
         private void btnWeb_Click(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("http://studio.example");
+            System.Diagnostics.Process.Start("explorer.exe", "http://studio.example");
         }
 
         private void cbAutoStart_CheckedChanged(object sender, EventArgs e)
