@@ -136,7 +136,7 @@ public class Form1Tests : IDisposable
             XElement saved = XElement.Load(xml).Elements("OFBM").Last();
             Assert.Equal(new[] { "file:///tmp/a", "file:///tmp/b" },
                 saved.Elements("folder").Select(f => (string)f.Attribute("name")).OrderBy(u => u));
-            Assert.Equal(new[] { form.getTime, form.getDate, "2" }, Row(form, 0));
+            Assert.Equal(new[] { (string)saved.Attribute("time"), (string)saved.Attribute("date"), "2" }, Row(form, 0));
 
             Assert.Equal("Cannot save right now. Try again later!", Answer("Ok", () => Click(form, "btn_save")));
             Assert.Equal(2, XElement.Load(xml).Elements("OFBM").Count());
@@ -222,6 +222,7 @@ public class Form1Tests : IDisposable
         finally
         {
             if (before != null) Registry.CurrentUser.CreateSubKey(run).SetValue("OFBM2", before);
+            else Registry.CurrentUser.CreateSubKey(run).DeleteValue("OFBM2", false);
         }
     }
 
