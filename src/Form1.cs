@@ -109,7 +109,7 @@ namespace OFBM2
             {
                 
                 string sFileName = "OFBM2.exe";
-                File.Copy(Path.Combine(Environment.CurrentDirectory, sFileName),
+                File.Copy(typeof(Form1).Assembly.Location,
                           Path.Combine(dataFolder, sFileName));
             }
             
@@ -267,10 +267,8 @@ namespace OFBM2
             {
                 foreach (var folder in XElement.Load(pathToXml).Elements("OFBM").Where(el => (string)el.Attribute("time") == time).Where(el => (string)el.Attribute("date")==date).Elements("folder"))
                 {
-                    // Takes the path out of the element's serialized text. This depends on the
-                    // element having exactly one name attribute written in this form.
-                    String folderReplace = folder.ToString().Replace(@"<folder name=""", "");
-                    folderReplace = folderReplace.Replace(@""" />", "");
+                    // The name attribute's value, with its XML escaping undone.
+                    String folderReplace = folder.Attribute("name").Value;
                     openFolders(folderReplace);
                 }
             }
@@ -565,7 +563,10 @@ namespace OFBM2
                 Console.WriteLine("{0}", ex.ToString());
 
             }
-            rkApp.Close();
+            finally
+            {
+                rkApp.Close();
+            }
 
              
             return false;

@@ -41,8 +41,8 @@ public class Form1Tests : IDisposable
 
     static string Snapshot(string time, string date, params string[] urls)
     {
-        return "<OFBM time=\"" + time + "\" date=\"" + date + "\">"
-            + string.Concat(urls.Select(u => "<folder name=\"" + u + "\" />")) + "</OFBM>";
+        return new XElement("OFBM", new XAttribute("time", time), new XAttribute("date", date),
+            urls.Select(u => new XElement("folder", new XAttribute("name", u)))).ToString();
     }
 
     Form1 Start(params string[] snapshots)
@@ -113,6 +113,26 @@ public class Form1Tests : IDisposable
     }
 
     [Fact]
+    public void Start_FromAnotherFolder_CopiesTheProgramToTheDataFolder()
+    {
+        string copy = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "OFBM", "OFBM2.exe");
+        string folder = Environment.CurrentDirectory;
+        File.Delete(copy);
+        Environment.CurrentDirectory = Path.GetTempPath();
+        try
+        {
+            using (Start())
+            {
+                Assert.Equal(File.ReadAllBytes(typeof(Form1).Assembly.Location), File.ReadAllBytes(copy));
+            }
+        }
+        finally
+        {
+            Environment.CurrentDirectory = folder;
+        }
+    }
+
+    [Fact]
     public void Start_ReplacesUnparsableDataFileWithEmptyRoot()
     {
         File.WriteAllText(xml, "not xml");
@@ -174,14 +194,14 @@ public class Form1Tests : IDisposable
     public void Restore_OpensFoldersOfAllSnapshotsWithTheSelectedTimeAndDate()
     {
         using (Form1 form = Start(Snapshot("10:00", "01.01.2026", "file:///tmp/a"),
-                                  Snapshot("10:00", "01.01.2026", "file:///tmp/b"),
+                                  Snapshot("10:00", "01.01.2026", "file:///tmp/b&c"),
                                   Snapshot("11:00", "01.01.2026", "file:///tmp/c")))
         {
             DataGridView grid = (DataGridView)form.Controls["dataGridView1"];
             grid.CurrentCell = grid[0, 1];
             Assert.Null(Answer("Ok", () => Click(form, "btn_restore")));
             WaitFor(() => Windows().Count == 2);
-            Assert.Equal(new[] { "file:///tmp/a", "file:///tmp/b" }, Windows());
+            Assert.Equal(new[] { "file:///tmp/a", "file:///tmp/b&c" }, Windows());
         }
     }
 
