@@ -171,27 +171,27 @@ namespace OFBM2
                 XmlDocument doc = new XmlDocument();
                 doc.Load(pathToXml);
                 if (doc == null) return;
-                XmlNode root =  doc.CreateElement("OFBM");
+                XmlNode snapshot =  doc.CreateElement("OFBM");
                 XmlAttribute time = doc.CreateAttribute("time");
                 time.Value = getTime;
-                root.Attributes.Append(time);
+                snapshot.Attributes.Append(time);
                 XmlAttribute date = doc.CreateAttribute("date");
                 date.Value = getDate;
-                root.Attributes.Append(date);
+                snapshot.Attributes.Append(date);
                 for (int i = 0; i < folderList.Count; i++)
                 {
                     if (folderList.Count > 0 && folderList != null)
                     {
                         
-                        XmlElement folders = doc.CreateElement("folder");
-                        folders.SetAttribute("name", folderList[i].ToString());
-                        root.AppendChild(folders);
+                        XmlElement folder = doc.CreateElement("folder");
+                        folder.SetAttribute("name", folderList[i].ToString());
+                        snapshot.AppendChild(folder);
                         
                     }
                         
                 }
                 
-                doc.DocumentElement.AppendChild(root);
+                doc.DocumentElement.AppendChild(snapshot);
                
                 dataGridView1.Rows.Insert(0,time.Value, date.Value, folderList.Count.ToString());
                 
@@ -221,16 +221,16 @@ namespace OFBM2
             try
             {
                 
-                foreach (XElement customer in XElement.Load(pathToXml).Elements("OFBM"))
+                foreach (XElement snapshot in XElement.Load(pathToXml).Elements("OFBM"))
                 {
                     int folderCount = 0;
 
-                    sb.AppendLine(customer.Attribute("time").Value);
-                    time = customer.Attribute("time").Value;
-                    date = customer.Attribute("date").Value;
+                    sb.AppendLine(snapshot.Attribute("time").Value);
+                    time = snapshot.Attribute("time").Value;
+                    date = snapshot.Attribute("date").Value;
                     
-                    sb.AppendLine(customer.Attribute("date").Value);
-                    foreach (var folder in customer.Elements("folder"))
+                    sb.AppendLine(snapshot.Attribute("date").Value);
+                    foreach (var folder in snapshot.Elements("folder"))
                     {   
                         sb.AppendLine("  " + folder.Attribute("name").Value);
                         folderCount++;
