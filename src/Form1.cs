@@ -184,7 +184,7 @@ namespace OFBM2
                     {
                         
                         XmlElement folder = doc.CreateElement("folder");
-                        folder.SetAttribute("name", folderList[i].ToString());
+                        folder.SetAttribute("name", folderList[i]);
                         snapshot.AppendChild(folder);
                         
                     }
