@@ -322,9 +322,9 @@ namespace OFBM2
                     saveDelay = 120;
                     canSave = true;
                 }
-                int secondsMax = timerMax/60;
-                int secondsCurrent = timerCurrent / 60;
-                txt_timer.Text = "Auto-save in: " + secondsCurrent + "/" + secondsMax;
+                int minutesMax = timerMax/60;
+                int minutesCurrent = timerCurrent / 60;
+                txt_timer.Text = "Auto-save in: " + minutesCurrent + "/" + minutesMax;
                 await Task.Delay(1000);
             }
 
