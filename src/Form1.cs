@@ -108,9 +108,7 @@ namespace OFBM2
             if (!File.Exists(fullExePath))
             {
                 
-                string sFileName = "OFBM2.exe";
-                File.Copy(typeof(Form1).Assembly.Location,
-                          Path.Combine(dataFolder, sFileName));
+                File.Copy(typeof(Form1).Assembly.Location, fullExePath);
             }
             
              
