@@ -266,8 +266,8 @@ namespace OFBM2
                 foreach (var folder in XElement.Load(pathToXml).Elements("OFBM").Where(el => (string)el.Attribute("time") == time).Where(el => (string)el.Attribute("date")==date).Elements("folder"))
                 {
                     // The name attribute's value, with its XML escaping undone.
-                    String folderReplace = folder.Attribute("name").Value;
-                    openFolders(folderReplace);
+                    String folderUrl = folder.Attribute("name").Value;
+                    openFolders(folderUrl);
                 }
             }
             catch(Exception)
