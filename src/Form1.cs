@@ -471,12 +471,11 @@ namespace OFBM2
 
         }
 
-        private void Form1_Closing(object sender, CancelEventArgs e)
+        private void Form1_Closing(object sender, FormClosingEventArgs e)
         {
-            FormClosingEventArgs closingArgs = e as FormClosingEventArgs;
             // Only Application.Exit (the Quit button) really closes the form; every other close
             // just hides it to the tray.
-            if (closingArgs != null && closingArgs.CloseReason == CloseReason.ApplicationExitCall)
+            if (e.CloseReason == CloseReason.ApplicationExitCall)
             {
                 return;
             }
