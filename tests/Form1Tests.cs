@@ -18,6 +18,8 @@ public class Form1Tests : IDisposable
 {
     const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
     static readonly string Explorer = Path.Combine(Environment.GetEnvironmentVariable("windir"), "explorer.exe");
+    // The copy of the program in the data folder, which the Run value points at.
+    static readonly string DataCopy = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "OFBM", "OFBM2.exe");
     readonly string xml = Path.GetTempFileName();
 
     public Form1Tests()
@@ -115,15 +117,14 @@ public class Form1Tests : IDisposable
     [Fact]
     public void Start_FromAnotherFolder_CopiesTheProgramToTheDataFolder()
     {
-        string copy = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "OFBM", "OFBM2.exe");
         string folder = Environment.CurrentDirectory;
-        File.Delete(copy);
+        File.Delete(DataCopy);
         Environment.CurrentDirectory = Path.GetTempPath();
         try
         {
             using (Start())
             {
-                Assert.Equal(File.ReadAllBytes(typeof(Form1).Assembly.Location), File.ReadAllBytes(copy));
+                Assert.Equal(File.ReadAllBytes(typeof(Form1).Assembly.Location), File.ReadAllBytes(DataCopy));
             }
         }
         finally
@@ -233,8 +234,7 @@ public class Form1Tests : IDisposable
                 CheckBox box = (CheckBox)form.Controls["cbAutoStart"];
                 box.Checked = false;
                 box.Checked = true;
-                string exe = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "OFBM", "OFBM2.exe");
-                Assert.Equal(exe, Registry.CurrentUser.OpenSubKey(run).GetValue("OFBM2"));
+                Assert.Equal(DataCopy, Registry.CurrentUser.OpenSubKey(run).GetValue("OFBM2"));
                 box.Checked = false;
                 Assert.Null(Registry.CurrentUser.OpenSubKey(run).GetValue("OFBM2"));
             }
